@@ -3,9 +3,7 @@ using UnityEngine.UI;
 using System;
 using System.Xml.Serialization;
 using UnityEngine.EventSystems;
-using UnityStandardAssets.ImageEffects;
 using UnityEngine.SceneManagement;
-using UnityStandardAssets.CrossPlatformInput;
 
 
 /// <summary>

@@ -46,6 +46,7 @@ public class GameOver_Practies : MonoBehaviour
     public void OnClickParkingDONE()
     {
         Arrow_Done.SetActive(false);
+        UICarInput.isParkingdone = true;
     }
 
 

@@ -184,7 +184,7 @@ public class RepairCarProcess : MonoBehaviour {
 		txtCoin.text = PlayerPrefs.GetInt (PPs.TOTAL_COIN).ToString ();
 		// Runs once per arrival. isbtntxt latches it, and clearing isReach below also keeps the
 		// video block from firing on the same arrival.
-		if (PlayerPrefs.GetInt (PPs.TOTAL_COIN) >= DamageCoinInvest && Human_posSet.isReach == true && isbtntxt) {
+		if (PlayerPrefs.GetInt (PPs.TOTAL_COIN) > DamageCoinInvest && Human_posSet.isReach == true && isbtntxt) {
 			Img_fade.SetActive (true);
 			GameObject mechanicalMan = GameObject.FindGameObjectWithTag("mechanical");
 			mechanicalMan.transform.position = repair_position.position;

@@ -37,8 +37,8 @@ public class ShowCarStats : MonoBehaviour {
 		
 		}
 
-		// id statType is VCONTROL
-		if(statType == StatMode.VehicleControl){
+		// if statType is SpeedInMPH
+		if(statType == StatMode.SpeedInMPH){
 			
 			// change text
 			statText.text = "" + Mathf.Round(vehicle.m_currentSpeed);

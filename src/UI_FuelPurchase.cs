@@ -790,7 +790,7 @@ public class UI_FuelPurchase : MonoBehaviour
     {
 
         IsShow_Vid_Fuel = true;
-       
+        WatchedVid_after();
 
     }
 

@@ -245,13 +245,13 @@ public class VehicleDamageController : MonoBehaviour
 			if (other.contacts.Length > 0)
 			{
 				for (int i = 0; i < other.contacts.Length; i++) {
-					Vector3 cPoint = other.contacts [0].point;
+					Vector3 cPoint = other.contacts [i].point;
 					Vector3 cVelocity = other.relativeVelocity;
 					Vector3 carToContact = transform.position - cPoint;
 					// Impact speed is weighted by how directly the contact normal points at the
 					// car's centre. A relative speed of 20 with a dot of 0.5 gives 10, and a mesh
 					// force of 10 / 50 = 0.2.
-					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [0].normal, carToContact.normalized);
+					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [i].normal, carToContact.normalized);
 					OnMeshForce (cPoint, Mathf.Clamp01 (hitMagnitude / maxCollisionPower));
 
 					// The unclamped hitMagnitude is summed, so its sign carries into the saved

@@ -198,7 +198,7 @@ public class VehicleDamageController_1 : MonoBehaviour
 					ani_Repair.legacy = true;
 					btn_Repair.GetComponent<Animation> ().Play ("Repair_Ani");
 				} else {
-					gameObject.GetComponent<CarControlCSNew>().centerOfGravity = new Vector3(0, -0.3f, 0);
+					gameObject.GetComponent<CarControlCS_2>().centerOfGravity = new Vector3(0, -0.3f, 0);
 					gameObject.GetComponent<CarControlCS_2> ().maxSpeed = 75;
 					btn_Repair.SetActive (false);
 				}
@@ -238,13 +238,13 @@ public class VehicleDamageController_1 : MonoBehaviour
 			if (other.contacts.Length > 0)
 			{
 				for (int i = 0; i < other.contacts.Length; i++) {
-					Vector3 cPoint = other.contacts [0].point;
+					Vector3 cPoint = other.contacts [i].point;
 					Vector3 cVelocity = other.relativeVelocity;
 					Vector3 carToContact = transform.position - cPoint;
 					// Relative speed times the alignment of the contact normal with the direction
 					// to the car's centre. Speed 30 at a dot of 1 gives 30, which becomes mesh
 					// force 0.6 after dividing by 50.
-					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [0].normal, carToContact.normalized);
+					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [i].normal, carToContact.normalized);
 					OnMeshForce (cPoint, Mathf.Clamp01 (hitMagnitude / maxCollisionPower));
 
 					// Summed unclamped, so the sign of hitMagnitude carries into the saved damage.

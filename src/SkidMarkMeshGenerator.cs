@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Draws the skid marks of every wheel as one mesh of strips on this object's MeshFilter. Each mark
+/// joins the mark it follows into a quad of markWidth; a strip starts anew after -1. Once maxMarks
+/// are down the oldest give way. The renderer takes the material of the latest mark.
+/// </summary>
+[RequireComponent(typeof(MeshFilter))]
+[RequireComponent(typeof(MeshRenderer))]
+public class SkidMarkMeshGenerator : MonoBehaviour
+{
+    public int maxMarks = 1024;
+    public float markWidth = 0.275f;
+    // Lifts the marks off the ground so they show on it.
+    public float groundOffset = 0.02f;
+
+    Vector3[] centre;
+    Vector3[] leftEdge;
+    Vector3[] rightEdge;
+    int[] joins;
+    int marks;
+
+    void Awake ()
+    {
+        centre = new Vector3 [maxMarks];
+        leftEdge = new Vector3 [maxMarks];
+        rightEdge = new Vector3 [maxMarks];
+        joins = new int [maxMarks];
+    }
+
+    /// <summary>Adds a mark after mark lastIndex (-1: a new strip) and returns its index.</summary>
+    public int AddSkidMark (Vector3 pos, Vector3 normal, int lastIndex, Material material)
+    {
+        int index = marks % maxMarks;
+        marks++;
+        centre [index] = pos + normal * groundOffset;
+        joins [index] = lastIndex;
+        if (lastIndex != -1)
+        {
+            Vector3 side = Vector3.Cross (centre [index] - centre [lastIndex], normal).normalized * (markWidth / 2f);
+            leftEdge [index] = centre [index] - side;
+            rightEdge [index] = centre [index] + side;
+            // The first mark of a strip gets its edges from the second.
+            if (joins [lastIndex] == -1)
+            {
+                leftEdge [lastIndex] = centre [lastIndex] - side;
+                rightEdge [lastIndex] = centre [lastIndex] + side;
+            }
+        }
+        GetComponent<MeshRenderer> ().material = material;
+        UpdateMesh ();
+        return index;
+    }
+
+    void UpdateMesh ()
+    {
+        List<Vector3> vertices = new List<Vector3> ();
+        List<int> triangles = new List<int> ();
+        for (int i = 0; i < Mathf.Min (marks, maxMarks); i++)
+        {
+            if (joins [i] == -1)
+                continue;
+            int v = vertices.Count;
+            vertices.Add (leftEdge [joins [i]]);
+            vertices.Add (rightEdge [joins [i]]);
+            vertices.Add (leftEdge [i]);
+            vertices.Add (rightEdge [i]);
+            triangles.AddRange (new[] { v, v + 2, v + 1, v + 2, v + 3, v + 1 });
+        }
+        Mesh mesh = GetComponent<MeshFilter> ().mesh;
+        mesh.triangles = new int [0];
+        mesh.vertices = vertices.ToArray ();
+        mesh.triangles = triangles.ToArray ();
+        mesh.RecalculateBounds ();
+    }
+}
