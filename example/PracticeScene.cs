@@ -108,7 +108,10 @@ public class PracticeScene
         s.resultPanel = Make("Panel", s.canvasGameOver, false);
         s.result = s.resultPanel.AddComponent<UI_PractiesNextStage>();
         Make("btnReplay", s.resultPanel).AddComponent<Button>().onClick.AddListener(s.result.OnClickReplay);
-        Make("btnNextLevel", s.resultPanel).AddComponent<Button>().onClick.AddListener(s.result.OnClickNext);
+        Button next = Make("btnNextLevel", s.resultPanel).AddComponent<Button>();
+        next.onClick.AddListener(s.result.OnClickNext);
+        Button back = Make("btnBack", s.resultPanel).AddComponent<Button>();
+        back.onClick.AddListener(s.result.OnClickBack);
         Make("txtresult", s.resultPanel).AddComponent<Text>();
 
         // The start screen with the five tutorial screens.
@@ -135,8 +138,9 @@ public class PracticeScene
         orbit.img_Drang = Make("img_Drang");
         s.loader.camera2 = Make("Camera2").AddComponent<Camera>();
         s.loader.camera3 = Make("Camera3").AddComponent<Camera>();
-        s.loader.btnNext = Make("btnNext").AddComponent<Button>();
-        s.loader.btnPrvs = Make("btnPrvs").AddComponent<Button>();
+        // The stage buttons are the result panel's: the loader lets them go no further than 1 to 3.
+        s.loader.btnNext = next;
+        s.loader.btnPrvs = back;
         s.loader.btnCamera = Make("btnCamera").AddComponent<Button>();
         s.loader.btnCamera.gameObject.AddComponent<Image>();
         s.loader.camsprt_static = new Sprite { name = "static" };

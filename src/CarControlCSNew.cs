@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Car 1's controller on "Vehicl". While enabled, each physics step it holds the centre of mass at
 /// centerOfGravity and drives the wheels from the on-screen controls (accelerator forward, brake
-/// back) and the steering wheel, with no drive at or above maxSpeed. The damage controllers and the
-/// garage set both values.
+/// back) and the steering wheel, with no drive the way it moves at or above maxSpeed. The damage
+/// controllers and the garage set both values.
 /// </summary>
 public class CarControlCSNew : VehicleControl
 {
@@ -21,7 +21,9 @@ public class CarControlCSNew : VehicleControl
         UICarInput controls = FindObjectOfType<UICarInput> ();
         SteeringWheel wheel = FindObjectOfType<SteeringWheel> ();
         float drive = controls ? controls.LeverPressed - controls.LeftPressed : 0f;
-        if (GetComponent<Rigidbody> ().velocity.magnitude * 3.6f >= maxSpeed)
+        // The limit cuts drive the way the car moves; the brake pedal still works.
+        Vector3 velocity = GetComponent<Rigidbody> ().velocity;
+        if (velocity.magnitude * 3.6f >= maxSpeed && drive * Vector3.Dot (velocity, transform.forward) > 0f)
             drive = 0f;
         HandleMotor (drive, wheel && wheel.enabled ? wheel.GetClampedValue () : 0f);
         Braking (controls && controls.handBreaked == 1);

@@ -34,6 +34,10 @@ public class SkidMarkMeshGenerator : MonoBehaviour
     {
         int index = marks % maxMarks;
         marks++;
+        // The mark that gives way no longer starts a quad for the mark that followed it.
+        for (int i = 0; i < maxMarks; i++)
+            if (joins [i] == index)
+                joins [i] = -1;
         centre [index] = pos + normal * groundOffset;
         joins [index] = lastIndex;
         if (lastIndex != -1)

@@ -9,7 +9,7 @@ using UnityEngine.Advertisements;
 /// <summary>
 /// Refuel panel. Enabling it stops the car, hands the view to Cam_Ps and waits for the mechanic.
 /// Disabling it gives control back. A full tank is bought with coins or with a finished Unity Ads
-/// rewarded video.
+/// or AdMob rewarded video.
 /// </summary>
 public class UI_FuelPurchase : MonoBehaviour
 {

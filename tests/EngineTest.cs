@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Advertisements;
-using GoogleMobileAds.Api;
 using Xunit;
 
 // The engine and the game keep static state, as Unity does: one test at a time.
@@ -12,8 +10,6 @@ public abstract class EngineTest
     protected EngineTest()
     {
         Engine.Reset();
-        Advertisement.ReadyForTest(null);
-        RewardBasedVideoAd.Instance.LoadedForTest(null);
         UIWeaponSelection.selectWeapon = 0;
         GamePlayerLoader_Prts.currentStage = 1;
         GamePlayerLoader_Prts.isStart = false;

@@ -26,7 +26,7 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd
     {
-        public static readonly RewardBasedVideoAd Instance = new RewardBasedVideoAd();
+        public static RewardBasedVideoAd Instance { get; internal set; } = new RewardBasedVideoAd();
 
         bool? loadedRewarding;
 

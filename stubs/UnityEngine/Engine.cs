@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>Called by Application.LoadLevel with the scene's name, after the old scene is cleared.</summary>
         public static Action<string> SceneBuilder;
 
-        /// <summary>Clears the scene, the saved prefs, input and time: a fresh start of the player.</summary>
+        /// <summary>Clears the scene, the saved prefs, input, time and the ad services: a fresh start of the player.</summary>
         public static void Reset()
         {
             UnloadScene();
@@ -29,6 +29,8 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Input.Reset();
             Application.Reset();
+            Advertisements.Advertisement.ReadyForTest(null);
+            GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
             Time.timeScale = 1f;
             Time.frameCount = 0;
             now = 0;
