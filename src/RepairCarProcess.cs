@@ -159,8 +159,9 @@ public class RepairCarProcess : MonoBehaviour {
 		img_repair.SetActive (false);
 	}
 	/// <summary>
-	/// Undoes OnEnable: restores the car controller for the selected car, removes the mechanic and
-	/// re-arms GameOver. It runs whenever this object is deactivated, including from OnClickBack.
+	/// Undoes OnEnable: restores the car controller for the selected car and the paused traffic,
+	/// removes the mechanic and re-arms GameOver. It runs whenever this object is deactivated,
+	/// including from OnClickBack.
 	/// </summary>
 	void OnDisable()
 	{
@@ -174,6 +175,9 @@ public class RepairCarProcess : MonoBehaviour {
 			GameObject.Find("Vehicl").transform.gameObject.GetComponent<CarControlCs_4>().enabled = true;
 		}
 
+		for (int i = 1; i < other_carspath.Length; i++) {
+			other_carspath[i].enabled = true;
+		}
 		GameObject mechanicalMan = GameObject.FindGameObjectWithTag("mechanical");
 		DestroyObject(mechanicalMan);
 		GameObject.Find("Vehicl").transform.Find ("Colli_").GetComponent<GameOver> ().enabled = true;

@@ -172,7 +172,7 @@ public class GarageTests : EngineTest
         Assert.True(r.gameObject.activeSelf);
         Engine.Run(0.2f);
         Assert.False(r.gameObject.activeSelf || r.Cam_Repair.enabled || s.cams[0].enabled || s.cams[2].enabled);
-        Assert.True(s.car.enabled && s.gameOver.enabled && s.controls.activeSelf && s.cams[1].enabled);
+        Assert.True(s.car.enabled && s.gameOver.enabled && s.controls.activeSelf && s.cams[1].enabled && s.traffic[1].enabled);
     }
 
     [Theory]

@@ -67,8 +67,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        float level = 1f;
         public AudioClip clip;
-        public float volume = 1f;
+        public float volume { get { return level; } set { level = Mathf.Clamp01(value); } }
         public bool loop;
         public float minDistance = 1f;
         public float spatialBlend;
