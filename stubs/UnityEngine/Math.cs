@@ -19,7 +19,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0f) { }
 
         public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
         public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -217,10 +216,9 @@ namespace UnityEngine
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
         public static float MoveTowards(float current, float target, float maxDelta)
         {
-            return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
+            return Math.Abs(target - current) <= maxDelta ? target : current + (target > current ? maxDelta : -maxDelta);
         }
     }
 

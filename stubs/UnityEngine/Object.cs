@@ -66,7 +66,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -188,8 +187,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
-        public void StopAllCoroutines() { coroutines.Clear(); }
-
         internal override void OnCloned()
         {
             awoken = started = false;
@@ -216,7 +213,7 @@ namespace UnityEngine
 
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -306,7 +303,5 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 }

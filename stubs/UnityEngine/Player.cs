@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Backspace, Tab, Space, RightShift, LeftShift, LeftControl }
+    public enum KeyCode { Backspace, Tab, RightShift, LeftShift, LeftControl }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -63,12 +63,11 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1920;
         public static int height = 1080;
     }
 
     public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {

@@ -56,8 +56,5 @@ namespace UnityEngine.UI
         internal override void OnCloned() { onClick = new ButtonClickedEvent(); }
     }
 
-    public class Toggle : Selectable
-    {
-        public bool isOn;
-    }
+    public class Toggle : Selectable { }
 }
