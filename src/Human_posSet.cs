@@ -18,8 +18,10 @@ public class Human_posSet : MonoBehaviour
         if (arrived)
             return;
         Vector3 car = GameObject.Find ("Vehicl").transform.position;
-        transform.position = Vector3.MoveTowards (transform.position, new Vector3 (car.x, transform.position.y, car.z), walkSpeed * Time.deltaTime);
-        if (Vector3.Distance (transform.position, new Vector3 (car.x, transform.position.y, car.z)) <= stopDistance)
+        // He stays on his own ground level.
+        Vector3 target = new Vector3 (car.x, transform.position.y, car.z);
+        transform.position = Vector3.MoveTowards (transform.position, target, walkSpeed * Time.deltaTime);
+        if (Vector3.Distance (transform.position, target) <= stopDistance)
         {
             isReach = true;
             arrived = true;
