@@ -99,7 +99,7 @@ public class PracticeScene
         s.carInput = s.controls.AddComponent<UICarInput>();
         GameObject wheel = Make("imgSteearWheel", s.controls);
         wheel.transform.position = new Vector3(300f, 250f, 0f);
-        wheel.AddComponent<SteeringWheel>().enabled = false;
+        wheel.AddComponent<SteeringWheel>();
         foreach (string panel in new[] { "btnLeftRight", "imgSteearWheelRight", "RightHandDrive", "LeftHandDrive" })
             Make(panel, s.controls);
 

@@ -76,7 +76,7 @@ public class GameOver_Practies : MonoBehaviour
 
         if (UICarInput.isParkingdone)
         {
-            
+            UICarInput.isParkingdone = false;
             if (Collider_FL.whl_fl  && Collider_RL.whl_rl && Collider_FR.whl_fr && Collider_RR.whl_rr)
             {
                 WheelOnPlace();

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Draws the skid marks of every wheel as one mesh of strips on this object's MeshFilter. Each mark
 /// joins the mark it follows into a quad of markWidth; a strip starts anew after -1. Once maxMarks
-/// are down the oldest give way. The renderer takes the material of the latest mark.
+/// are down the oldest give way. Each quad is drawn with the material of its mark: one submesh for
+/// each material in use, and the renderer's materials in the same order.
 /// </summary>
 [RequireComponent(typeof(MeshFilter))]
 [RequireComponent(typeof(MeshRenderer))]
@@ -19,6 +20,7 @@ public class SkidMarkMeshGenerator : MonoBehaviour
     Vector3[] leftEdge;
     Vector3[] rightEdge;
     int[] joins;
+    Material[] materialOf;
     int marks;
 
     void Awake ()
@@ -27,6 +29,7 @@ public class SkidMarkMeshGenerator : MonoBehaviour
         leftEdge = new Vector3 [maxMarks];
         rightEdge = new Vector3 [maxMarks];
         joins = new int [maxMarks];
+        materialOf = new Material [maxMarks];
     }
 
     /// <summary>Adds a mark after mark lastIndex (-1: a new strip) and returns its index.</summary>
@@ -40,6 +43,7 @@ public class SkidMarkMeshGenerator : MonoBehaviour
                 joins [i] = -1;
         centre [index] = pos + normal * groundOffset;
         joins [index] = lastIndex;
+        materialOf [index] = material;
         if (lastIndex != -1)
         {
             Vector3 side = Vector3.Cross (centre [index] - centre [lastIndex], normal).normalized * (markWidth / 2f);
@@ -52,7 +56,6 @@ public class SkidMarkMeshGenerator : MonoBehaviour
                 rightEdge [lastIndex] = centre [lastIndex] + side;
             }
         }
-        GetComponent<MeshRenderer> ().material = material;
         UpdateMesh ();
         return index;
     }
@@ -60,7 +63,8 @@ public class SkidMarkMeshGenerator : MonoBehaviour
     void UpdateMesh ()
     {
         List<Vector3> vertices = new List<Vector3> ();
-        List<int> triangles = new List<int> ();
+        List<Material> materials = new List<Material> ();
+        List<List<int>> triangles = new List<List<int>> ();
         for (int i = 0; i < Mathf.Min (marks, maxMarks); i++)
         {
             if (joins [i] == -1)
@@ -70,12 +74,20 @@ public class SkidMarkMeshGenerator : MonoBehaviour
             vertices.Add (rightEdge [joins [i]]);
             vertices.Add (leftEdge [i]);
             vertices.Add (rightEdge [i]);
-            triangles.AddRange (new[] { v, v + 2, v + 1, v + 2, v + 3, v + 1 });
+            if (!materials.Contains (materialOf [i]))
+            {
+                materials.Add (materialOf [i]);
+                triangles.Add (new List<int> ());
+            }
+            triangles [materials.IndexOf (materialOf [i])].AddRange (new[] { v, v + 2, v + 1, v + 2, v + 3, v + 1 });
         }
         Mesh mesh = GetComponent<MeshFilter> ().mesh;
         mesh.triangles = new int [0];
         mesh.vertices = vertices.ToArray ();
-        mesh.triangles = triangles.ToArray ();
+        mesh.subMeshCount = materials.Count;
+        for (int m = 0; m < materials.Count; m++)
+            mesh.SetTriangles (triangles [m].ToArray (), m);
+        GetComponent<MeshRenderer> ().materials = materials.ToArray ();
         mesh.RecalculateBounds ();
     }
 }

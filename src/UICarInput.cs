@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class UICarInput : MonoBehaviour
 {
-    /// <summary>Set by the Done arrow; a new drive starts with it cleared.</summary>
+    /// <summary>Set by the Done arrow and taken once by GameOver_Practies; a new drive starts with it cleared.</summary>
     public static bool isParkingdone;
 
     public int handBreaked;

@@ -256,8 +256,8 @@ public class UI_FuelPurchase : MonoBehaviour
 	}
 
     /// <summary>
-    /// Undoes OnEnable: frees the car, restores its controller and game-over checks, removes the
-    /// mechanic and plays the fade.
+    /// Undoes OnEnable: frees the car, restores its controller, the paused traffic and game-over
+    /// checks, removes the mechanic and plays the fade.
     /// </summary>
     void OnDisable()
     {
@@ -280,6 +280,10 @@ public class UI_FuelPurchase : MonoBehaviour
             GameObject.Find("Vehicl").transform.gameObject.GetComponent<CarControlCs_4>().enabled = true;
         }
 
+        for (int i = 1; i < other_carspath.Length; i++)
+        {
+            other_carspath[i].enabled = true;
+        }
         print("*************************************** " + PlayerPrefs.GetFloat(PPs.PPFuelCar_1));
 
         // Must pair with the freeze in OnEnable, or the car stays locked after the panel closes.

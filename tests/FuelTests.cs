@@ -97,11 +97,15 @@ public class FuelTests : EngineTest
         LevelScene s = new LevelScene(0);
         UI_FuelPurchase u = Open(100, s);
         Assert.NotEqual(RigidbodyConstraints.None, s.body.constraints);
+        Vector3 t1 = s.traffic[1].transform.position;
         Engine.Run(2.5f);
         Press(u.btnCoin);
         Press(u.Conform_, "no");
         Assert.False(u.Conform_.activeSelf);
         Press(u.start_panel, "close");
+        Assert.Equal(t1, s.traffic[1].transform.position);
+        Engine.Run(0.5f);
+        Assert.NotEqual(t1, s.traffic[1].transform.position);
         Assert.False(u.gameObject.activeSelf || u.Cam_Ps.enabled);
         Assert.Equal(RigidbodyConstraints.None, s.body.constraints);
         Assert.True(s.car.enabled && s.gameOver.enabled && s.controls.activeSelf && s.cams[1].enabled);

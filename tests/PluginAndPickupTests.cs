@@ -161,10 +161,8 @@ public class PluginAndPickupTests : EngineTest
         }
     }
 
-    [Theory]
-    [InlineData("Road", 0.5f)]
-    [InlineData("Dirt", 0f)]
-    public void SkidMarksFollowSlipAndGround(string ground, float slip)
+    [Fact]
+    public void SkidMarksFollowSlipAndGround()
     {
         GameObject marks = Make("Marks", null, false);
         Mesh mesh = marks.AddComponent<MeshFilter>().mesh;
@@ -185,7 +183,7 @@ public class PluginAndPickupTests : EngineTest
         skid.roadSkid = new Material();
         skid.dirtSkid = new Material();
         w.SetActive(true);
-        Collider surface = Tagged(ground);
+        Collider surface = null;
         wc.isGrounded = true;
         void Drive(int frames, float s, float speed)
         {
@@ -198,18 +196,25 @@ public class PluginAndPickupTests : EngineTest
         }
 
         bool Fx(int k) => w.transform.GetChild(k).GetComponent<ParticleEmitter>().emit;
-        bool road = ground == "Road";
+        // Road marks need slip; dirt marks are laid without it. With 8 marks at most, the second
+        // strip leaves one quad of the first.
         for (int run = 0; run < 2; run++)
         {
-            Drive(6, slip, 10);
+            bool road = run == 0;
+            surface = Tagged(road ? "Road" : "Dirt");
+            Drive(6, road ? 0.5f : 0f, 10);
             Assert.Equal(road ? 0.8f : 0f, audio.volume);
             Assert.Equal(road, Fx(0));
             Assert.Equal(!road, Fx(1));
-            Assert.Same(road ? skid.roadSkid : skid.dirtSkid, look.material);
-            Assert.Equal(5 + run, mesh.triangles.Length / 6);
             Drive(15, 0, 3);
             Assert.True(audio.volume < 0.01f);
             Assert.False(Fx(0) || Fx(1));
         }
+        Assert.Equal(2, mesh.subMeshCount);
+        Assert.Equal(6, mesh.triangles.Length / 6);
+        int r = System.Array.IndexOf(look.materials, skid.roadSkid);
+        Assert.Same(skid.dirtSkid, look.materials[1 - r]);
+        Assert.Equal(1, mesh.GetTriangles(r).Length / 6);
+        Assert.Equal(5, mesh.GetTriangles(1 - r).Length / 6);
     }
 }

@@ -84,9 +84,16 @@ public class PracticeTests : EngineTest
         s.StayInBay(false);
         Engine.Frame();
         Assert.True(s.arrowDone.activeSelf);
+        // A press with a wheel out of the bay does nothing and is not kept for later.
+        s.sensors["RR"].SendMessage("OnTriggerExit", s.bay["RR"].GetComponent<Collider>());
         s.arrowDone.GetComponent<Button>().onClick.Invoke();
         Engine.Frame();
-        Assert.True(s.finishSound.playCount > 0);
+        s.StayInBay(false);
+        Engine.Run(3.1f);
+        Assert.False(s.resultPanel.activeSelf);
+        Assert.True(s.arrowDone.activeSelf);
+        s.arrowDone.GetComponent<Button>().onClick.Invoke();
+        Engine.Frame();
         Assert.False(s.arrowDone.activeSelf);
         Engine.Run(2.9f);
         Assert.False(s.resultPanel.activeSelf);
@@ -94,6 +101,7 @@ public class PracticeTests : EngineTest
         Engine.Run(0.2f);
         Assert.True(s.resultPanel.activeSelf);
         Assert.False(s.controls.activeSelf);
+        Assert.Equal(1, s.finishSound.playCount);
         Assert.Equal("Mission Success", GameObject.FindObjectOfType<Text>().text);
     }
 
@@ -123,12 +131,17 @@ public class PracticeTests : EngineTest
     }
 
     [Theory]
-    [InlineData(60f, false, 400f)]
-    [InlineData(80f, false, 0f)]
-    [InlineData(80f, true, -400f)]
-    public void PedalsDriveBelowMaxSpeedAndTheWheelSteers(float kmh, bool brake, float torque)
+    [InlineData(60f, false, 400f, false)]
+    [InlineData(80f, false, 0f, false)]
+    [InlineData(80f, true, -400f, true)]
+    public void PedalsDriveBelowMaxSpeedAndTheWheelSteers(float kmh, bool brake, float torque, bool later)
     {
         PracticeScene s = Drive();
+        if (later)
+        {
+            s = PracticeScene.Load();
+            Engine.Frame();
+        }
         CarControlCSNew car = s.vehicle.GetComponent<CarControlCSNew>();
         car.centerOfGravity = new Vector3(0f, -0.9f, 0.2f);
         s.vehicle.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, kmh / 3.6f);

@@ -2,6 +2,7 @@
 // particles keep state only; nothing is drawn or heard. Also the inspector attributes the scripts
 // carry.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -17,19 +18,26 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material;
+        public Material[] materials = new Material[0];
     }
 
     public class MeshRenderer : Renderer { }
 
-    /// <summary>Vertices, triangles and uv are copied when read and when set, as in Unity.</summary>
+    /// <summary>
+    /// Vertices, triangles and uv are copied when read and when set, as in Unity. triangles holds
+    /// every submesh's triangles in turn; setting it leaves one submesh.
+    /// </summary>
     public class Mesh : Object
     {
         Vector3[] vertexArray = new Vector3[0];
-        int[] triangleArray = new int[0];
+        int[][] submeshes = { new int[0] };
         Vector2[] uvArray = new Vector2[0];
 
         public Vector3[] vertices { get { return (Vector3[])vertexArray.Clone(); } set { vertexArray = (Vector3[])value.Clone(); } }
-        public int[] triangles { get { return (int[])triangleArray.Clone(); } set { triangleArray = (int[])value.Clone(); } }
+        public int[] triangles { get { return submeshes.SelectMany(t => t).ToArray(); } set { submeshes = new[] { (int[])value.Clone() }; } }
+        public int subMeshCount { get { return submeshes.Length; } set { Array.Resize(ref submeshes, value); for (int i = 0; i < value; i++) submeshes[i] ??= new int[0]; } }
+        public int[] GetTriangles(int submesh) { return (int[])submeshes[submesh].Clone(); }
+        public void SetTriangles(int[] triangles, int submesh) { submeshes[submesh] = (int[])triangles.Clone(); }
         public Vector2[] uv { get { return (Vector2[])uvArray.Clone(); } set { uvArray = (Vector2[])value.Clone(); } }
 
         public void RecalculateBounds() { }
