@@ -74,12 +74,14 @@ public class SkidMarkMeshGenerator : MonoBehaviour
             vertices.Add (rightEdge [joins [i]]);
             vertices.Add (leftEdge [i]);
             vertices.Add (rightEdge [i]);
-            if (!materials.Contains (materialOf [i]))
+            int m = materials.IndexOf (materialOf [i]);
+            if (m == -1)
             {
+                m = materials.Count;
                 materials.Add (materialOf [i]);
                 triangles.Add (new List<int> ());
             }
-            triangles [materials.IndexOf (materialOf [i])].AddRange (new[] { v, v + 2, v + 1, v + 2, v + 3, v + 1 });
+            triangles [m].AddRange (new[] { v, v + 2, v + 1, v + 2, v + 3, v + 1 });
         }
         Mesh mesh = GetComponent<MeshFilter> ().mesh;
         mesh.triangles = new int [0];
