@@ -25,7 +25,7 @@ public class AntiWagonWheelEffect : MonoBehaviour {
 	}
 
 	void HandleWheelSpins(){
-		if (inspectedWheel.rpm >= minRPM){
+		if (Mathf.Abs (inspectedWheel.rpm) >= minRPM){
 
 				GetComponent<Renderer>().material = fastMat;
 		}

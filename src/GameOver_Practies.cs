@@ -54,8 +54,8 @@ public class GameOver_Practies : MonoBehaviour
     void Update()
     {
         // The Done arrow shows whether all four wheels are in the bay or the car is reversed, so
-        // either case can be confirmed.
-        if (Collider_FL.whl_fl && Collider_RL.whl_rl && Collider_FR.whl_fr && Collider_RR.whl_rr)
+        // either case can be confirmed; once a result is pending it stays hidden.
+        if (Collider_FL.whl_fl && Collider_RL.whl_rl && Collider_FR.whl_fr && Collider_RR.whl_rr && !isSuccess && !isFail)
         {
             Arrow_Done.SetActive(true);
         }
@@ -64,7 +64,7 @@ public class GameOver_Practies : MonoBehaviour
 
         }
 
-        if (Collider_Front.isrear && Collider_Rear.isfront)
+        if (Collider_Front.isrear && Collider_Rear.isfront && !isSuccess && !isFail)
         {
             Arrow_Done.SetActive(true);
         }

@@ -99,7 +99,7 @@ public class ReachDestinationAI : MonoBehaviour {
 		}
 
 		// accelleration mechanics
-		if(vehicle.GetComponent<Rigidbody>().velocity.magnitude < 2f && !reversing){
+		if(vehicle.GetComponent<Rigidbody>().velocity.magnitude < 2f && !reversing && !braking){
 
 			// add time
 			timer += Time.deltaTime;
@@ -114,8 +114,8 @@ public class ReachDestinationAI : MonoBehaviour {
 		}else if(!reversing){
 			timer = 0f;
 		}
-		// Once stuck for reverseDelay seconds below 2 m/s, it reverses for reverseTime seconds,
-		// then tries forward again.
+		// Once stuck for reverseDelay seconds below 2 m/s away from the destination, it reverses
+		// for reverseTime seconds, then tries forward again.
 		if(reversing){
 			reverTimer += Time.deltaTime;
 
@@ -130,9 +130,8 @@ public class ReachDestinationAI : MonoBehaviour {
 			// change drive to reverse
 			vehicle.HandleMotor(reverseTrueInput, steerTurn);
 		}
-		else{
-			// Outside reversing this always applies full gas, even at the destination, so stopping
-			// relies on the brake flag set above.
+		else if(!braking){
+			// At the destination the braking input set above stands.
 			vehicle.HandleMotor(gasInput, steerTurn);
 		}
 

@@ -31,7 +31,7 @@ public class RepairCarProcess : MonoBehaviour {
 
 	public GameObject img_fade;
 	public GameObject vehical;
-	Transform transVehical;
+	Vector3 transVehical ,transVehical_rot;
 	AgentPathCreator[] other_carspath;
 
 	public Text txt_mechanical;
@@ -77,7 +77,7 @@ public class RepairCarProcess : MonoBehaviour {
 		// Stops the car dead so it does not roll while the garage is open.
 		GameObject.Find ("Vehicl").GetComponent<Rigidbody> ().velocity *= (float)0;
 
-		transVehical = vehical.transform;
+		transVehical = vehical.transform.localPosition; transVehical_rot = vehical.transform.localEulerAngles;
 		img_fade.SetActive (false);
 		Conform_.SetActive (false);
 		GameObject.Find ("Vehicl").transform.Find ("Colli_").GetComponent<GameOver> ().enabled = false;
@@ -186,9 +186,9 @@ public class RepairCarProcess : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		txtCoin.text = PlayerPrefs.GetInt (PPs.TOTAL_COIN).ToString ();
-		// Runs once per arrival. isbtntxt latches it, and clearing isReach below also keeps the
-		// video block from firing on the same arrival.
-		if (PlayerPrefs.GetInt (PPs.TOTAL_COIN) > DamageCoinInvest && Human_posSet.isReach == true && isbtntxt) {
+		// Runs once per arrival, unless a repair is already under way. isbtntxt latches it, and
+		// clearing isReach below also keeps the video block from firing on the same arrival.
+		if (PlayerPrefs.GetInt (PPs.TOTAL_COIN) > DamageCoinInvest && Human_posSet.isReach == true && isbtntxt && !isprocess) {
 			Img_fade.SetActive (true);
 			GameObject mechanicalMan = GameObject.FindGameObjectWithTag("mechanical");
 			mechanicalMan.transform.position = repair_position.position;
@@ -417,8 +417,8 @@ public class RepairCarProcess : MonoBehaviour {
 			GameObject.Find ("Vehicl").GetComponent<VehicleDamageController_3> ().enabled = true;
 		}
 
-		vehical.transform.localPosition = transVehical.localPosition;
-		vehical.transform.localEulerAngles = transVehical.localEulerAngles;
+		vehical.transform.localPosition = transVehical;
+		vehical.transform.localEulerAngles = transVehical_rot;
 		GameObject.Find ("Vehicl").transform.Find ("Colli_").GetComponent<GameOver> ().enabled = true;
 		Cnvs_Input.SetActive (true);
 		// Deactivating stops this component's pending coroutines and triggers OnDisable.

@@ -817,5 +817,18 @@ public class UI_FuelPurchase : MonoBehaviour
         rewardBasedVideo.OnAdLeavingApplication += this.HandleRewardBasedVideoLeftApplication;
     }
 
+    /// <summary>The AdMob singleton outlives the scene, so the handlers leave it with this component.</summary>
+    void OnDestroy()
+    {
+        rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+    }
+
 
 }

@@ -254,9 +254,8 @@ public class VehicleDamageController : MonoBehaviour
 					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [i].normal, carToContact.normalized);
 					OnMeshForce (cPoint, Mathf.Clamp01 (hitMagnitude / maxCollisionPower));
 
-					// The unclamped hitMagnitude is summed, so its sign carries into the saved
-					// value.
-					float TempDamagePersntage = hitMagnitude + PlayerPrefs.GetFloat (PPs.PPDamageValCar_1);
+					// A hit whose normal points away from the centre adds no damage.
+					float TempDamagePersntage = Mathf.Max (0f, hitMagnitude) + PlayerPrefs.GetFloat (PPs.PPDamageValCar_1);
 					PlayerPrefs.SetFloat (PPs.PPDamageValCar_1, TempDamagePersntage);
 					PlayerPrefs.Save ();
 

@@ -247,8 +247,8 @@ public class VehicleDamageController_1 : MonoBehaviour
 					float hitMagnitude = cVelocity.magnitude * Vector3.Dot (other.contacts [i].normal, carToContact.normalized);
 					OnMeshForce (cPoint, Mathf.Clamp01 (hitMagnitude / maxCollisionPower));
 
-					// Summed unclamped, so the sign of hitMagnitude carries into the saved damage.
-					float TempDamagePersntage = hitMagnitude + PlayerPrefs.GetFloat (PPs.PPDamageValCar_2);
+					// A hit whose normal points away from the centre adds no damage.
+					float TempDamagePersntage = Mathf.Max (0f, hitMagnitude) + PlayerPrefs.GetFloat (PPs.PPDamageValCar_2);
 					PlayerPrefs.SetFloat (PPs.PPDamageValCar_2, TempDamagePersntage);
 					PlayerPrefs.Save ();
 					print ("99999999999999999999999999999");

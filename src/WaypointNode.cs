@@ -9,9 +9,9 @@ public class WaypointNode : MonoBehaviour {
     /// <summary>
     /// These private fields only carry Inspector header text as a reminder; they hold no data.
     /// </summary>
-    [Header("REMEMBER: ALWAYS TAG THE FIRST")]
+    [Header("REMEMBER: ALWAYS TAG THE FIRST"), SerializeField]
     private float reminderLineOne;
-    [Header("WAYPOINT \"FIRSTWAYPOINT\"")]
+    [Header("WAYPOINT \"FIRSTWAYPOINT\""), SerializeField]
     private float reminderLineTwo;
 
 

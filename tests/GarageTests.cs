@@ -155,7 +155,7 @@ public class GarageTests : EngineTest
         RepairCarProcess r = s.garage;
         Assert.False(s.car.enabled || s.gameOver.enabled || s.controls.activeSelf || s.cams[1].enabled);
         Vector3 t0 = s.traffic[0].transform.position, t1 = s.traffic[1].transform.position;
-        Engine.Run(2.5f);
+        Engine.Run(1f);
         Assert.NotEqual(t0, s.traffic[0].transform.position);
         Assert.Equal(t1, s.traffic[1].transform.position);
         Press(r.btn_Process);
@@ -164,6 +164,7 @@ public class GarageTests : EngineTest
         Assert.Equal(60, Coins);
         Assert.False(r.btnback.interactable);
         Engine.Run(2.9f);
+        Assert.False(r.btn_Process.interactable);
         Assert.True(PlayerPrefs.HasKey(Damage(car)));
         Engine.Run(0.2f);
         Assert.False(PlayerPrefs.HasKey(Damage(car)));

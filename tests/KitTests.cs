@@ -113,15 +113,18 @@ public class KitTests : EngineTest
     }
 
     [Theory]
-    [InlineData(5f, true, 1500f)]
-    [InlineData(5f, false, 0f)]
-    [InlineData(20f, true, 0f)]
-    public void AiBrakesInsideStopDistanceWhenAsked(float distance, bool stay, float brake)
+    [InlineData(5f, true, 5f, 1500f, -400f)]
+    [InlineData(5f, true, 0f, 1500f, 0f)]
+    [InlineData(5f, false, 5f, 0f, 400f)]
+    [InlineData(20f, true, 5f, 0f, 400f)]
+    public void AiBrakesInsideStopDistanceWhenAsked(float distance, bool stay, float speed, float brake, float torque)
     {
         ReachDestinationAI ai = Ai(new Vector3(0f, 0f, distance));
         ai.stayStoppedAtDestination = stay;
-        Engine.Frame();
+        Speed(ai, speed);
+        Engine.Run(3.1f);
         Assert.Equal(brake, Rear(ai).brakeTorque);
+        Assert.Equal(torque, Rear(ai).motorTorque);
     }
 
     [Theory]

@@ -63,7 +63,8 @@ public class LevelAndDamageTests : EngineTest, System.IDisposable
         contacts = new[]
         {
             new ContactPoint { point = new Vector3(1.2f, 0, 0), normal = -Vector3.right },
-            new ContactPoint { point = new Vector3(-1.2f, 0, 0), normal = Vector3.right }
+            new ContactPoint { point = new Vector3(-1.2f, 0, 0), normal = Vector3.right },
+            new ContactPoint { point = new Vector3(0, 0, 9f), normal = Vector3.forward }
         }
     });
 

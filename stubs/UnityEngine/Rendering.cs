@@ -100,6 +100,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)]
+    public class SerializeFieldAttribute : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
