@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using GoogleMobileAds.Api;
-using GoogleMobileAds.Api;
 using UnityEngine.Advertisements;
 
 /// <summary>

@@ -45,7 +45,6 @@ public class UI_PractiesNextStage : MonoBehaviour
     public void OnClickReplay()
     {
         Time.timeScale = 1;
-        GamePlayerLoader_Prts.currentStage = GamePlayerLoader_Prts.currentStage;
         Application.LoadLevel("Practies");
     }
     public void OnClickNext()

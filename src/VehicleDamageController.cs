@@ -58,11 +58,6 @@ public class VehicleDamageController : MonoBehaviour
 				Count_MeshTouch = 0;
 				Total_MeshTouch = 0;
 			}
-			else
-			{
-				Count_MeshTouch = Count_MeshTouch;
-				Total_MeshTouch = Total_MeshTouch;
-			}
 			btn_Repair.SetActive (false);
 			Repair_Dialog.SetActive (false);
 			RepairPop_Up.SetActive (false);

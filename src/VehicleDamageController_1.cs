@@ -56,11 +56,6 @@ public class VehicleDamageController_1 : MonoBehaviour
 				Count_MeshTouch = 0;
 				Total_MeshTouch = 0;
 			}
-			else
-			{
-				Count_MeshTouch = Count_MeshTouch;
-				Total_MeshTouch = Total_MeshTouch;
-			}
 			btn_Repair.SetActive (false);
 			Repair_Dialog.SetActive (false);
 			ani_Repair.legacy = true;
