@@ -14,8 +14,7 @@ public class CarWheeRotate : MonoBehaviour
 	 // Update is called once per frame
     void Update()
     {
-		float _velocityWheel = rb.velocity.magnitude;
 		// Turns speed-many degrees about X each frame: 5 units/s gives 5°.
-		transform.Rotate (_velocityWheel, 0,0);
+		transform.Rotate (rb.velocity.magnitude, 0,0);
     }
 }

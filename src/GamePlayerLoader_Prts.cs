@@ -80,7 +80,7 @@ public class GamePlayerLoader_Prts : MonoBehaviour
             case 1:
                 
                 vehical.position = new Vector3(-72, 1.07f, 98f);
-				vehical.eulerAngles = new Vector3 (0, 00, 0);
+				vehical.eulerAngles = new Vector3 (0, 0, 0);
                 break;
             case 2:
                 vehical.position = new Vector3(-85, 1.07f, 104f);
@@ -90,7 +90,7 @@ public class GamePlayerLoader_Prts : MonoBehaviour
 				// Increases each time stage 3 is set up, including on every reload.
 				UI_ArrowRevers.Arrow_show++;
                 vehical.position = new Vector3(-66, 1.07f, 94f);
-				vehical.eulerAngles = new Vector3 (0, 00, 0);
+				vehical.eulerAngles = new Vector3 (0, 0, 0);
                 break;
             // Any other level shows its stage object but leaves the vehicle where it is.
             default:

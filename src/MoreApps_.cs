@@ -36,7 +36,7 @@ public class MoreApps_ : MonoBehaviour
             app[i] = Instantiate(btnd);
             app[i].transform.parent = gameObject.transform;
             app[i].transform.position = new Vector3(xPosOfBtn, yPosOfBtn, 0);
-            app[i].transform.localScale = new Vector3(1, 1, 1);
+            app[i].transform.localScale = Vector3.one;
             app[i].transform.Find("Text").GetComponent<Text>().text = appItems[i].GetComponent<AppItem>().appName;
 
             AddListener(app[i].transform.Find("Button").GetComponent<Button>(), appItems[i].GetComponent<AppItem>().link);

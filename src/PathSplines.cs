@@ -44,7 +44,7 @@ public class PathSplines : MonoBehaviour
             print(":: i " + i);
             if(i== random_)
             {
-                xxAvatar = AvatarN[i].gameObject;
+                xxAvatar = AvatarN[i];
             }
         }
         return xxAvatar;
@@ -52,7 +52,7 @@ public class PathSplines : MonoBehaviour
 
     void Start()
     {
-        GameObject go = Instantiate(enableAnyOneAvatara(), new Vector3(0f, 0f, 0f), Quaternion.identity);
+        GameObject go = Instantiate(enableAnyOneAvatara(), Vector3.zero, Quaternion.identity);
 
         LeanTween.move(go, cr, RunSpeedRnd).setOrientToPath(true).setRepeat(1).setEase(LeanTweenType.easeOutQuad);
 

@@ -75,7 +75,7 @@ public class RepairCarProcess : MonoBehaviour {
 
 		GameObject.Find("Vehicl").transform.Find ("Colli_").GetComponent<GameOver> ().enabled = false;
 		// Stops the car dead so it does not roll while the garage is open.
-		GameObject.Find ("Vehicl").GetComponent<Rigidbody> ().velocity *= (float)0;
+		GameObject.Find ("Vehicl").GetComponent<Rigidbody> ().velocity *= 0;
 
 		transVehical = vehical.transform.localPosition; transVehical_rot = vehical.transform.localEulerAngles;
 		img_fade.SetActive (false);
@@ -97,7 +97,7 @@ public class RepairCarProcess : MonoBehaviour {
 		btn_Process.interactable = false;
 		btn_obj_repair.SetActive (false);
 		txt_connection.SetActive (false);
-		txtReapairCoin.color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+		txtReapairCoin.color = new Color32 (143, 143, 143, 255);
 
 		// Having exactly the fee counts as short, so only coins strictly above DamageCoinInvest
 		// offer the paid repair.
@@ -108,27 +108,27 @@ public class RepairCarProcess : MonoBehaviour {
 				txt_connection.SetActive (true);
 				txt_connection.GetComponent<Text> ().text = "Internet connection not available";
 				btn_video.interactable = false;
-				txt_video.GetComponent<Text> ().color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+				txt_video.GetComponent<Text> ().color = new Color32 (143, 143, 143, 255);
 			} else {
 				txt_connection.SetActive (false);
 				txt_connection.GetComponent<Text> ().text = string.Empty;
 				// The video button stays disabled even when online; Update enables it only once
 				// the mechanic has arrived.
 				btn_video.interactable = false;
-				txt_video.GetComponent<Text> ().color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+				txt_video.GetComponent<Text> ().color = new Color32 (143, 143, 143, 255);
 			}
 
 			btn_obj_repair.SetActive (false);
 			btn_Process.interactable = false;
-			txtReapairCoin.color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+			txtReapairCoin.color = new Color32 (143, 143, 143, 255);
 			txtReapairCoin.text = string.Empty ;
 		} else {
 			btn_video.interactable = false;
-			txt_video.GetComponent<Text> ().color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+			txt_video.GetComponent<Text> ().color = new Color32 (143, 143, 143, 255);
 			btn_obj_video.SetActive(false);
 			btn_obj_repair.SetActive (true);
 			btn_Process.interactable = true;
-			txtReapairCoin.color = new Color32 ((byte)(255),(byte)(255),(byte)(255),(byte)(255));
+			txtReapairCoin.color = new Color32 (255, 255, 255, 255);
 			txtReapairCoin.text = "pay " + DamageCoinInvest.ToString () + "/- for repair";
 			txtConform_.text = "Are You sure want to spend " + DamageCoinInvest.ToString () + " coins..??";
 		}
@@ -200,7 +200,7 @@ public class RepairCarProcess : MonoBehaviour {
 			mechanicalMan.GetComponent<Human_posSet> ().fuel_pipe.transform.localEulerAngles = new Vector3 (0f, 90f, 0f); //fuel_pipe
 			StartCoroutine (wait_txtdsbl ());
 			btn_Process.interactable = true;
-			txtReapairCoin.color = new Color32 ((byte)(255),(byte)(255),(byte)(255),(byte)(255));
+			txtReapairCoin.color = new Color32 (255, 255, 255, 255);
 			Human_posSet.isReach = false;
 			isbtntxt = false;
 		}
@@ -216,7 +216,7 @@ public class RepairCarProcess : MonoBehaviour {
 			mechanicalMan.GetComponent<Human_posSet> ().fuel_pipe.transform.localEulerAngles = new Vector3 (0f, 90f, 0f);
 			StartCoroutine (wait_txtdsbl ());
 			btn_video.interactable = true;
-			txt_video.GetComponent<Text> ().color = new Color32 ((byte)(255),(byte)(255),(byte)(255),(byte)(255));
+			txt_video.GetComponent<Text> ().color = new Color32 (255, 255, 255, 255);
 			isvideo = false;
 		}
 
@@ -326,7 +326,7 @@ public class RepairCarProcess : MonoBehaviour {
 		PlayerPrefs.SetInt (PPs.TOTAL_COIN ,remCoin);
 		PlayerPrefs.Save ();
 		btn_Process.interactable = false;
-		txtReapairCoin.color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+		txtReapairCoin.color = new Color32 (143, 143, 143, 255);
 		// Timeline from the tap: car repaired at 3 s, fade shown at 10 s, garage closed at 12 s.
 		StartCoroutine (WaitForRepair ());
 		StartCoroutine (WaitForProcess ());
@@ -343,7 +343,7 @@ public class RepairCarProcess : MonoBehaviour {
 		Conform_.SetActive (false);
 		isprocess = true;
 		btn_video.interactable = false;
-		txtReapairCoin.color = new Color32 ((byte)(143),(byte)(143),(byte)(143),(byte)(255));
+		txtReapairCoin.color = new Color32 (143, 143, 143, 255);
 		StartCoroutine (WaitForRepair ());
 		StartCoroutine (WaitForProcess ());
 		StartCoroutine (WaitForFade ());

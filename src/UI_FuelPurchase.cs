@@ -85,7 +85,7 @@ public class UI_FuelPurchase : MonoBehaviour
     void Start()
     {
         FuelTotalInvest = 0;
-        uicarcontrol = (GameObject.Find("CanvasInput").transform.Find("Canvas")).GetComponent<UICarInput>();
+        uicarcontrol = GameObject.Find("CanvasInput").transform.Find("Canvas").GetComponent<UICarInput>();
         // Must run before RequestRewardBasedVideo because it assigns rewardBasedVideo, which
         // LoadAd is called on.
         RewardedVideoEvents();
@@ -119,7 +119,7 @@ public class UI_FuelPurchase : MonoBehaviour
         txt_mech.enabled = true;
         txt_mech.text = "Calling...";
         carcontrol = GameObject.Find("Vehicl").GetComponent<CarControlCSNew>();
-        uicarcontrol = (GameObject.Find("CanvasInput").transform.Find("Canvas")).GetComponent<UICarInput>();
+        uicarcontrol = GameObject.Find("CanvasInput").transform.Find("Canvas").GetComponent<UICarInput>();
         other_carspath = FindObjectsOfType<AgentPathCreator>();
         for (int i = 1; i < other_carspath.Length; i++)
         {

@@ -97,7 +97,7 @@ public class UI_StartScreen : MonoBehaviour
 	private void setSensorOrSteer()
 	{
 
-		MonoBehaviour.print("Input is " + PlayerPrefs.GetInt(PPs.PPINPUT_TOGGLE));
+		print("Input is " + PlayerPrefs.GetInt(PPs.PPINPUT_TOGGLE));
 		// Values 1 to 4 pick a layout. Any other value, including the 0 that PlayerPrefs.GetInt
 		// returns when the key was never saved, falls through to the else branch, which gives the
 		// same layout as 1.
@@ -127,7 +127,7 @@ public class UI_StartScreen : MonoBehaviour
 		}
 		else if (PlayerPrefs.GetInt(PPs.PPINPUT_TOGGLE) == 4)
 		{
-			MonoBehaviour.print("into 4th stage");
+			print("into 4th stage");
 			GameObject.Find("CanvasInput").transform.GetChild(0).transform.Find("imgSteearWheel").gameObject.SetActive(false);
 			GameObject.Find("CanvasInput").transform.GetChild(0).transform.Find("btnLeftRight").gameObject.SetActive(false);
 			GameObject.Find("CanvasInput").transform.GetChild(0).transform.Find("imgSteearWheelRight").gameObject.SetActive(true);

@@ -70,10 +70,10 @@ public class VehicleSkidMarks : MonoBehaviour
         body = wc.attachedRigidbody;
 
         //Smoke
-        smokeClone = Instantiate(Smoke, transform.position, transform.rotation) as GameObject;
+        smokeClone = Instantiate(Smoke, transform.position, transform.rotation);
 
         //Dirt
-        dirtSprayClone = Instantiate(DirtParticles, transform.position, transform.rotation) as GameObject;
+        dirtSprayClone = Instantiate(DirtParticles, transform.position, transform.rotation);
 
         //Add them to the wheel
         smokeClone.transform.parent = transform;
