@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class MirrorCam_NotRotate : MonoBehaviour
 {
-    float tmpX, tmpY, tmpz;
+    float angleX, angleY, angleZ;
     void Start()
     {
-        tmpX = 8.2f;
-        tmpY = 180f;
-        tmpz = 0f;        
+        angleX = 8.2f;
+        angleY = 180f;
+        angleZ = 0f;        
     }
     /// <summary>
     /// Resets the local angle every frame, overriding any other change to this rotation.
     /// </summary>
     void Update()
     {
-        gameObject.transform.localEulerAngles = new Vector3(tmpX, tmpY, tmpz);
+        gameObject.transform.localEulerAngles = new Vector3(angleX, angleY, angleZ);
     }
 }

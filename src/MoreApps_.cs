@@ -52,8 +52,8 @@ public class MoreApps_ : MonoBehaviour
     {
         b.onClick.AddListener(() => OnClick_Buttons(value));
     }
-    public void OnClick_Buttons(string app_BundalId)
+    public void OnClick_Buttons(string link)
     {
-        Application.OpenURL(app_BundalId);
+        Application.OpenURL(link);
     }
 }

@@ -34,25 +34,25 @@ public class PathSplines : MonoBehaviour
         });
 	}
 
-    GameObject enableAnyOneAvatara()
+    GameObject pickAnyOneAvatar()
     {
-        GameObject xxAvatar=AvatarN[0];
-        int random_ = Random.Range(0, AvatarN.Length);
+        GameObject avatar=AvatarN[0];
+        int randomIndex = Random.Range(0, AvatarN.Length);
 
         for (int i = 0; i < AvatarN.Length; i++)
         {
             print(":: i " + i);
-            if(i== random_)
+            if(i== randomIndex)
             {
-                xxAvatar = AvatarN[i];
+                avatar = AvatarN[i];
             }
         }
-        return xxAvatar;
+        return avatar;
     }
 
     void Start()
     {
-        GameObject go = Instantiate(enableAnyOneAvatara(), Vector3.zero, Quaternion.identity);
+        GameObject go = Instantiate(pickAnyOneAvatar(), Vector3.zero, Quaternion.identity);
 
         LeanTween.move(go, cr, RunSpeedRnd).setOrientToPath(true).setRepeat(1).setEase(LeanTweenType.easeOutQuad);
 

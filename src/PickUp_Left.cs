@@ -206,9 +206,9 @@ public class PickUP_Left : MonoBehaviour
             // Grows once per stay call, so with several colliders inside it advances faster than
             // real time.
             tmr += Time.deltaTime;
-            // Whole seconds, not minutes, wrapped at 60: tmr 5.3 gives 5 and spawns the passenger,
+            // Whole seconds, wrapped at 60: tmr 5.3 gives 5 and spawns the passenger,
             // tmr 61.2 gives 1.
-            int minutes = (int)(tmr % 60);
+            int seconds = (int)(tmr % 60);
             if (HumanPickUp_Left.isReach)
             {
                 img_Fade.SetActive(false);
@@ -217,7 +217,7 @@ public class PickUP_Left : MonoBehaviour
                 HumanPickUp_Left.isReach = false;
             }
             // isHuman limits spawning to one passenger per enable.
-            if (minutes >= 5 && isHuman)
+            if (seconds >= 5 && isHuman)
             {
                 img_Fade.SetActive(true);
                 Random_Human();
@@ -270,14 +270,14 @@ public class PickUP_Left : MonoBehaviour
             PS_square.SetActive(false);
             target_Human_1.tag = "pickupleft";
             tmr += Time.deltaTime;
-            int minutes = (int)(tmr % 60);
+            int seconds = (int)(tmr % 60);
             if (HumanPickUp_Left.isReach)
             {
                 img_Fade.SetActive(false);
                 StartCoroutine(waitForPickUP_Dsbl());
                 HumanPickUp_Left.isReach = false;
             }
-            if (minutes >= 5 && isHuman)
+            if (seconds >= 5 && isHuman)
             {
                 img_Fade.SetActive(true);
                 Random_Human();

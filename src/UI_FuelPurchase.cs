@@ -69,8 +69,8 @@ public class UI_FuelPurchase : MonoBehaviour
     public int Fuel_Car_3;
     public int Fuel_Car_4;
     public GameObject img_arrow;
-    float angle_ = 60f;
-    bool angle;
+    float needleAngle = 60f;
+    bool isNeedleSweeping;
     public Transform fuel_pos;
     public GameObject Img_fade;
     public GameObject img_call;
@@ -107,11 +107,11 @@ public class UI_FuelPurchase : MonoBehaviour
         img_toast.SetActive(true);
 
 
-        angle = true;
+        isNeedleSweeping = true;
         Img_fade.SetActive(false);
-        angle_ = 60f;
+        needleAngle = 60f;
         // The needle starts at 60 degrees; Update sweeps it down to -65 during a refill.
-        img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x,img_arrow.transform.localEulerAngles.y,angle_);
+        img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x,img_arrow.transform.localEulerAngles.y,needleAngle);
         start_panel.SetActive(false);
         Cam_Ps.fieldOfView = 60;
         Cam_Ps.transform.localPosition = new Vector3(2.27f,1.38f,4.6f);
@@ -384,18 +384,18 @@ public class UI_FuelPurchase : MonoBehaviour
                         StartCoroutine(wait_ForClose());
 
                     }
-                    if (angle)
+                    if (isNeedleSweeping)
                     {
-                        if (angle_ >= -65)
+                        if (needleAngle >= -65)
                         {
                             // At 20 degrees per second the needle takes about 6.25 seconds to go
                             // from 60 to -65.
-                            angle_ -= Time.deltaTime * 20;
-                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, angle_);
+                            needleAngle -= Time.deltaTime * 20;
+                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, needleAngle);
                         }
                         else
                         {
-                            angle = false;
+                            isNeedleSweeping = false;
                         }
                     }
 
@@ -415,16 +415,16 @@ public class UI_FuelPurchase : MonoBehaviour
                         StartCoroutine(wait_ForClose());
 
                     }
-                    if (angle)
+                    if (isNeedleSweeping)
                     {
-                        if (angle_ >= -65)
+                        if (needleAngle >= -65)
                         {
-                            angle_ -= Time.deltaTime * 20;
-                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, angle_);
+                            needleAngle -= Time.deltaTime * 20;
+                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, needleAngle);
                         }
                         else
                         {
-                            angle = false;
+                            isNeedleSweeping = false;
                         }
                     }
 
@@ -444,16 +444,16 @@ public class UI_FuelPurchase : MonoBehaviour
                         StartCoroutine(wait_ForClose());
 
                     }
-                    if (angle)
+                    if (isNeedleSweeping)
                     {
-                        if (angle_ >= -65)
+                        if (needleAngle >= -65)
                         {
-                            angle_ -= Time.deltaTime * 20;
-                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, angle_);
+                            needleAngle -= Time.deltaTime * 20;
+                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, needleAngle);
                         }
                         else
                         {
-                            angle = false;
+                            isNeedleSweeping = false;
                         }
                     }
 
@@ -474,16 +474,16 @@ public class UI_FuelPurchase : MonoBehaviour
                         StartCoroutine(wait_ForClose());
 
                     }
-                    if (angle)
+                    if (isNeedleSweeping)
                     {
-                        if (angle_ >= -65)
+                        if (needleAngle >= -65)
                         {
-                            angle_ -= Time.deltaTime * 20;
-                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, angle_);
+                            needleAngle -= Time.deltaTime * 20;
+                            img_arrow.transform.localEulerAngles = new Vector3(img_arrow.transform.localEulerAngles.x, img_arrow.transform.localEulerAngles.y, needleAngle);
                         }
                         else
                         {
-                            angle = false;
+                            isNeedleSweeping = false;
                         }
                     }
 
